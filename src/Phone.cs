@@ -21,9 +21,7 @@ public class Phone : MonoBehaviour
 	void Start () 
 	{
 		anim = GetComponent<Animator>();
-		// Integer division: any width below 1000 makes the factor 0, which sets the font size to
-		// 0.
-		txt.fontSize *= Screen.width / 1000;
+		txt.fontSize = txt.fontSize * Screen.width / 1000;
 
 		if (randomMode == true)
 		{
