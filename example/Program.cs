@@ -57,7 +57,12 @@ public static class Program
 				Host.Frame(frameTime);
 				break;
 			case "click":
-				if (words.Length != 2 || !Point(words, out point)) return;
+				if (words.Length != 2)
+				{
+					Console.WriteLine("Usage: click NAME");
+					return;
+				}
+				if (!Point(words, out point)) return;
 				Play("press " + words[1]);
 				Play("release");
 				break;
@@ -67,7 +72,8 @@ public static class Program
 					Console.WriteLine("Usage: wait S");
 					return;
 				}
-				for (int i = 0; i < Math.Round(seconds / frameTime); i++) Host.Frame(frameTime);
+				int frames = (int)Math.Round(seconds / frameTime);
+				for (int i = 0; i < frames; i++) Host.Frame(frameTime);
 				break;
 			case "look":
 				Look();

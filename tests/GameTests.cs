@@ -11,6 +11,11 @@ using Xunit;
 /// </summary>
 public class GameTests
 {
+	/// <summary>
+	/// Dials 1234: each dial clicked as often as its digit.
+	/// </summary>
+	private static readonly string[] code = { "click Dial0", "click Dial1", "click Dial1", "click Dial2", "click Dial2", "click Dial2", "click Dial3", "click Dial3", "click Dial3", "click Dial3" };
+
 	public GameTests()
 	{
 		Program.Start();
@@ -23,7 +28,7 @@ public class GameTests
 	public void DialsFlapsAndDragOpenTheSuitcase()
 	{
 		Suitcase suitcase = Get<Suitcase>("Suitcase");
-		Play("click Dial0", "click Dial1", "click Dial1", "click Dial2", "click Dial2", "click Dial2", "click Dial3", "click Dial3", "click Dial3", "click Dial3");
+		Play(code);
 		Assert.Equal(1234, suitcase.codeWritten);
 		Play("click PadButton");
 		Assert.True(suitcase.padOpen);
@@ -158,7 +163,8 @@ public class GameTests
 		Text text = Get<Text>("PhoneText");
 		Assert.Equal(11, text.fontSize);
 		Assert.Equal(phone.dialogue[0], text.text);
-		Play("click Dial0", "click Dial1", "click Dial1", "click Dial2", "click Dial2", "click Dial2", "click Dial3", "click Dial3", "click Dial3", "click Dial3", "click PadButton");
+		Play(code);
+		Play("click PadButton");
 		Assert.Equal(phone.dialogue[1], text.text);
 		Play("click Flap1", "click Flap2");
 		Assert.Equal(phone.dialogue[2], text.text);
@@ -315,7 +321,7 @@ public class GameTests
 	/// </summary>
 	private static void Unlock()
 	{
-		Play("click Dial0", "click Dial1", "click Dial1", "click Dial2", "click Dial2", "click Dial2", "click Dial3", "click Dial3", "click Dial3", "click Dial3");
+		Play(code);
 		Play("click PadButton", "click Flap1", "click Flap2");
 	}
 

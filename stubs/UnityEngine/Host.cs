@@ -50,7 +50,6 @@ namespace UnityEngine
 			routines.Clear();
 			fades.Clear();
 			Input.held.Clear();
-			Input.NextFrame();
 			Cursor.texture = null;
 			hovered = null;
 			pending = -1;
