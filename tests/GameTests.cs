@@ -114,7 +114,7 @@ public class GameTests
 	public void PlugSnapsIntoItsSocketAndStretchesTheCable()
 	{
 		Open();
-		Play("press HackPlug", "move HackSocket", "release");
+		Carry("HackPlug", "HackSocket");
 		Assert.True(Get<ReceivingPlug>("HackSocket").isPlugged);
 		Assert.Equal("plugged", SpriteOf("HackPlug"));
 		// An L from the cable's start (-6, -4.5) up to y -1.5, then across to the socket at x -5.
@@ -265,7 +265,8 @@ public class GameTests
 		HackingGame hacker = Get<HackingGame>("Hacker");
 		Play("click Key" + hacker.numbers[0]);
 		Assert.NotEqual("correct", SpriteOf("Spot0"));
-		Play("press HackPlug", "move HackSocket", "release", "click Key" + hacker.numbers[0]);
+		Carry("HackPlug", "HackSocket");
+		Play("click Key" + hacker.numbers[0]);
 		Assert.Equal("correct", SpriteOf("Spot0"));
 		Play("click Key" + (hacker.numbers[0] + 1) % 3);
 		Assert.Equal("digit" + hacker.numbers[0], SpriteOf("Spot0"));
@@ -275,7 +276,7 @@ public class GameTests
 	public void PlugsOnlyWorkInTheirSocket()
 	{
 		Open();
-		Play("press PowerPlug", "move 2 2", "release");
+		Carry("PowerPlug", "2 2");
 		Assert.False(Get<ReceivingPlug>("PowerSocket").isPlugged);
 		Assert.Equal("plug", SpriteOf("PowerPlug"));
 		for (int i = 0; i < 12; i++) Play("click Generator");
@@ -353,7 +354,7 @@ public class GameTests
 	private static void Hack()
 	{
 		HackingGame hacker = Get<HackingGame>("Hacker");
-		Play("press HackPlug", "move HackSocket", "release");
+		Carry("HackPlug", "HackSocket");
 		for (int k = 0; k < 3; k++)
 		{
 			float spot = hacker.numberSpots[k].position.x;
@@ -368,13 +369,21 @@ public class GameTests
 	/// </summary>
 	private static void Overload()
 	{
-		Play("press PowerPlug", "move PowerSocket", "release");
+		Carry("PowerPlug", "PowerSocket");
 		for (int i = 0; i < 12; i++) Play("click Generator");
+	}
+
+	/// <summary>
+	/// Drags an object to a name or to "X Y", and lets go there.
+	/// </summary>
+	private static void Carry(string what, string to)
+	{
+		Play("press " + what, "move " + to, "release");
 	}
 
 	private static void Cut(string wire)
 	{
-		Play("press Cutters", "move " + wire, "release");
+		Carry("Cutters", wire);
 	}
 
 	#endregion

@@ -205,11 +205,10 @@ namespace UnityEngine
 			{
 				Vector3 p = camera.GetComponent<Camera>().ScreenToWorldPoint(Input.mousePosition);
 				float nearest = float.MaxValue;
-				foreach (Collider2D c in Colliders())
+				foreach (Collider2D c in Physics2D.OverlapAreaAll(p, p))
 				{
-					Bounds b = c.bounds;
 					// On a tie the one added last wins.
-					if (p.x >= b.min.x && p.x <= b.max.x && p.y >= b.min.y && p.y <= b.max.y && c.transform.position.z <= nearest)
+					if (c.transform.position.z <= nearest)
 					{
 						nearest = c.transform.position.z;
 						over = c.gameObject;
