@@ -35,13 +35,13 @@ public class Bomb : MonoBehaviour
 	//Update is called once per frame.
 	void Update () 
 	{
-		// While armed, the countdown ticks once per second; once defused, the same timer drives a
-		// 0.2 second blink of the digits.
+		// While armed and not exploded, the countdown ticks once per second; once defused, the same
+		// timer drives a 0.2 second blink of the digits.
 		if(diffused != true)
 		{
 			timer -= Time.deltaTime;
 
-			if (timer <= 0 )
+			if (timer <= 0 && explosion.activeInHierarchy == false)
 			{
 				Timer();
 				// Resetting to exactly one second, rather than adding, drops any leftover fraction
@@ -124,7 +124,7 @@ public class Bomb : MonoBehaviour
 			// position. The first mismatch loses.
 			for (int i = 0; i < wires.Count && i < wiresNeeded.Count; i++)
 			{
-				if (wires[i] != wiresNeeded[i])
+				if (wires[i] != wiresNeeded[i] && explosion.activeInHierarchy == false)
 				{
 					Explode();
 					Lose();
@@ -141,7 +141,7 @@ public class Bomb : MonoBehaviour
 		else
 		{
 			// In any-order mode, matched wires are removed from the list. An unmatched wire left
-			// behind means a wrong wire and a loss.
+			// behind means a wrong wire and a loss, once.
 			for (int i = 0; i < wires.Count; i++) 
 			{
 				for (int j = 0; j < wiresNeeded.Count; j++)
@@ -160,7 +160,7 @@ public class Bomb : MonoBehaviour
 			{
 				print("NOT DEAD YET");
 			}
-			else
+			else if (explosion.activeInHierarchy == false)
 			{
 				Explode();
 				Lose();
@@ -241,6 +241,8 @@ public class Bomb : MonoBehaviour
 	/// </summary>
 	public void Win()
 	{ 
+		// A bomb is won only once, however often the hack or overload reports again.
+		if (diffused == true) return;
 		// Setting diffused switches Update from counting down to blinking, so the timer stops.
 		diffused = true;
 		if (onWin != null) onWin.Invoke();

@@ -36,12 +36,14 @@ public class Fader : MonoBehaviour
 		img = GetComponent<Image>();	//Getting references
 
 		img.sprite = s;		//Applying the sprite
+		img.color = c;		//Applying the color
 
 		//Choosing the :alpha variable
 		if (fadeIn == true)
 		{
 			// Here alpha is the target of the fade, not its start.
 			alpha = 1; //END at full alpha
+			img.CrossFadeAlpha(0, 0, true); //START at invisible alpha
 		}
 		else
 		{

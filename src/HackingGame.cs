@@ -61,7 +61,8 @@ public class HackingGame : MonoBehaviour
 				Destroy(this);
 				print("You win!");
 			}
-			timer = 1.5f;
+			// A reset keeps its own 3 second pause.
+			if (gotInput == true) timer = 1.5f;
 			print(num);
 			gotInput = false;
 		}

@@ -179,7 +179,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void FaderSitsFirstOnTheCanvasAndFadesOut()
+	public void FaderSitsFirstOnTheCanvasAndFadesOutOrIn()
 	{
 		Transform fader = GameObject.Find("Fader").transform;
 		Assert.Same(GameObject.Find("Canvas").transform, fader.parent);
@@ -188,6 +188,16 @@ public class GameTests
 		Assert.Equal(1, fader.GetComponent<Image>().color.a);
 		Play("wait 2.5");
 		Assert.Equal(0, fader.GetComponent<Image>().color.a);
+
+		// Fading in starts from invisible.
+		GameObject fadeIn = new GameObject("FadeIn");
+		fadeIn.AddComponent<RectTransform>();
+		Image image = fadeIn.AddComponent<Image>();
+		fadeIn.AddComponent<Fader>().Setup(true, 2, 1, null, new Color(0, 0, 0, 1));
+		Play("wait 0.8");
+		Assert.Equal(0, image.color.a);
+		Play("wait 2.5");
+		Assert.Equal(1, image.color.a);
 	}
 
 	[Fact]
@@ -249,6 +259,8 @@ public class GameTests
 	{
 		Open();
 		Bomb bomb = Get<Bomb>("Bomb");
+		int wins = 0;
+		bomb.onWin.AddListener(() => wins++);
 		Cut("Wire3");
 		Cut("Wire1");
 		Assert.False(bomb.diffused);
@@ -256,6 +268,8 @@ public class GameTests
 		Assert.False(bomb.diffused);
 		Overload();
 		Assert.True(bomb.diffused);
+		Play("click Generator");
+		Assert.Equal(1, wins);
 	}
 
 	[Fact]
