@@ -15,7 +15,7 @@ public class Movable : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		cam = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>(); //Ref
+		cam = GameObject.FindGameObjectWithTag(Tags.mainCamera).GetComponent<Camera>(); //Ref
 		Vector3 pos = transform.position;
 		// The 0.1 nudge keeps this collider from sitting exactly on the bounding collider. The new
 		// Vector3 also sets z to 0.

@@ -16,7 +16,7 @@ public class PadlockDial : MonoBehaviour
 	{
 		if (suitcase == null)
 		{
-			suitcase = GameObject.FindGameObjectWithTag("Suitcase").GetComponent<Suitcase>();
+			suitcase = GameObject.FindGameObjectWithTag(Tags.suitcase).GetComponent<Suitcase>();
 		}
 	}
 

@@ -24,7 +24,7 @@ public class Plug : MonoBehaviour
 	//Use this for initialization.
 	void Awake () 
 	{
-		cam = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>();
+		cam = GameObject.FindGameObjectWithTag(Tags.mainCamera).GetComponent<Camera>();
 		boxCol = GetComponent<BoxCollider2D>();
 		// Runs in Awake so the wire has a control object before its own Update reads it.
 		wire.ObjectControl(transform);

@@ -29,10 +29,10 @@ public class Suitcase : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		cam = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>();	//Setting camera from main
+		cam = GameObject.FindGameObjectWithTag(Tags.mainCamera).GetComponent<Camera>();	//Setting camera from main
 		// The bomb is turned on briefly so its Awake runs, then turned off until the case opens.
 		bomb.SetActive(true);																			//Toggling the bomb so that it runs :Awake
-		GameObject.FindGameObjectWithTag("GameController").GetComponent<GameController>().DoStart();		//We want the onStart to be definetley :Active
+		GameObject.FindGameObjectWithTag(Tags.gameController).GetComponent<GameController>().DoStart();		//We want the onStart to be definetley :Active
 		bomb.SetActive(false);																			//And we didnt want the bomb to be :Active
 	}
 

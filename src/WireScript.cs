@@ -25,7 +25,7 @@ public class WireScript : MonoBehaviour
 	void Awake () 
 	{
 		startPos = transform.position;
-		cam = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>();
+		cam = GameObject.FindGameObjectWithTag(Tags.mainCamera).GetComponent<Camera>();
 	}
 
 	/// <summary>
