@@ -24,7 +24,7 @@ public class Bomb : MonoBehaviour
 	public bool dirSpecific;		//Variable used to determine wether the order of needed wires preserved or not
 	private int fullTime;
 	private float timer;
-	private int p;					//Integer that regulates the needed wires
+	private int wiresMatched;		//How many needed wires have been matched
 
 	// Use this for initialization.
 	void Start () 
@@ -149,8 +149,8 @@ public class Bomb : MonoBehaviour
 					if (wires[i] == wiresNeeded[j])
 					{
 						wires.Remove(wires[i]);
-						// p counts the matched wires. Winning needs p to reach wiresNeeded.Count.
-						p++;	//With this p we can't have number the same wire twice
+						// Winning needs wiresMatched to reach wiresNeeded.Count.
+						wiresMatched++;	//With this we can't have number the same wire twice
 						break;
 					}
 				}
@@ -166,7 +166,7 @@ public class Bomb : MonoBehaviour
 				Lose();
 			}
 
-			if (p == wiresNeeded.Count && explosion.activeInHierarchy == false && hackDone == true && overloadDone == true)
+			if (wiresMatched == wiresNeeded.Count && explosion.activeInHierarchy == false && hackDone == true && overloadDone == true)
 				{
 					Win();
 				}
@@ -206,7 +206,7 @@ public class Bomb : MonoBehaviour
 		}
 		else
 		{
-			if (p == wiresNeeded.Count && explosion.activeInHierarchy == false && hackDone == true && overloadDone == true)
+			if (wiresMatched == wiresNeeded.Count && explosion.activeInHierarchy == false && hackDone == true && overloadDone == true)
 			{
 				Win();
 			}
