@@ -82,9 +82,7 @@ public class Bomb : MonoBehaviour
 
 		for (int i = 0; i < nums.Length; i++)
 		{
-			string s = nums[i].ToString();
-			int num = int.Parse(s);
-			digits[i] = num;
+			digits[i] = int.Parse(nums[i].ToString());
 
 			// Each digit is weighted by its place: index 0 counts ones, index 1 counts tens, and
 			// so on.
