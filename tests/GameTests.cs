@@ -22,7 +22,7 @@ public class GameTests
 		Play("wait 0.1");
 	}
 
-	#region Jobs
+	#region Playing
 
 	[Fact]
 	public void DialsFlapsAndDragOpenTheSuitcase()
@@ -222,7 +222,7 @@ public class GameTests
 	}
 
 	#endregion
-	#region Rules and error paths
+	#region Rules
 
 	[Fact]
 	public void PadWantsTheRightCodeBeforeTheFlapsMove()
